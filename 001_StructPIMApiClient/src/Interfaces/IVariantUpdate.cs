@@ -1,0 +1,7 @@
+namespace Struct.PIM.Api.Client.Interfaces
+{
+	public interface IVariantUpdate
+	{
+		string ExternalRef { get; set; }
+	}
+}
