@@ -260,7 +260,7 @@ namespace Struct.PIM.Api.Client {
             this.ExecuteRequest("PUT", requestBody, url, parameters);
         }
 
-        internal void PATCH(string url, object requestBody, Dictionary<string, string> parameters = null) {
+        internal void PATCH(string url, object requestBody = null, Dictionary<string, string> parameters = null) {
             this.ExecuteRequest("PATCH", requestBody, url, parameters);
         }
 

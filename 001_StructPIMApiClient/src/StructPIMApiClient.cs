@@ -11,7 +11,7 @@ namespace Struct.PIM.Api.Client
         /// backslash. Such identifiers cannot go into a URL path segment and must be sent another
         /// way. The check is case-sensitive, so ".CS" is not matched. A null identifier throws.
         /// </summary>
-        internal static bool IsIdentifierInvalidForUrl(string identifier)
+        internal static bool IsIdentifierInvalidForUrl(this string identifier)
         {
             return identifier.Contains("\\")
             || identifier.EndsWith(".dd")
