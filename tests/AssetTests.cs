@@ -99,9 +99,10 @@ namespace Struct.PIM.Api.Tests
         }
 
         [Fact]
-        public void UnknownAssetIsRefused()
+        public void UnknownAssetOrFolderIsRefused()
         {
             Assert.Throws<InvalidOperationException>(() => client.Assets.GetAsset("missing"));
+            Assert.Null(client.Assets.CreateAsset(new byte[] { 1 }, "lost.txt", "missing"));
         }
     }
 }

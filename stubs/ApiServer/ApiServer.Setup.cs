@@ -18,6 +18,7 @@ namespace Struct.PIM.Api.Stub
                     throw new StubException($"Alias {attribute.Alias} is already taken");
                 return attribute;
             });
+            app.MapPost("/attributes/batch", async (HttpRequest request) => Json((await Body<List<Guid>>(request)).Select(uid => Found(store.Attributes, uid, "attribute"))));
             app.MapGet("/attributes/{uid:guid}/references", (Guid uid) => Json(AttributeReferences(store, uid)));
             app.MapPost("/attributes/batch/references", async (HttpRequest request) => Json((await Body<List<Guid>>(request)).Select(uid => AttributeReferences(store, uid))));
 
@@ -40,7 +41,7 @@ namespace Struct.PIM.Api.Stub
 
         /// <summary>
         /// Create (POST, answering what create returns), update by the body's key (PUT), delete by
-        /// key (in the path, or as ?uid= / ?id=), list, batch by keys and one by key.
+        /// key (in the path, or as ?uid= / ?id=), list and one by key.
         /// </summary>
         private static void MapStore<TKey, T>(WebApplication app, string path, Dictionary<TKey, T> items, Func<T, TKey> key, bool deleteInPath, Func<T, object> create = null, Func<T, object> check = null)
         {
@@ -63,6 +64,7 @@ namespace Struct.PIM.Api.Stub
                 check?.Invoke(item);
                 items[key(item)] = item;
             });
+
             void Delete(string text)
             {
                 Found(items, Parse(text), what);
@@ -74,7 +76,6 @@ namespace Struct.PIM.Api.Stub
             else
                 app.MapDelete(path, (HttpRequest request) => Delete(request.Query[typeof(TKey) == typeof(int) ? "id" : "uid"]));
             app.MapGet(path, () => Json(items.Values));
-            app.MapPost(path + "/batch", async (HttpRequest request) => Json((await Body<List<TKey>>(request)).Select(k => Found(items, k, what))));
             app.MapGet(path + "/{key}", (string key) => Json(Found(items, Parse(key), what)));
         }
 

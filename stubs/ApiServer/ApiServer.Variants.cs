@@ -40,7 +40,7 @@ namespace Struct.PIM.Api.Stub
                 return Json(Listed(store, search.IncludeArchived).Where(v => search.QueryModel == null || Matches(store, v, search.QueryModel)).Select(v => v.Model.Id).ToList());
             });
 
-            app.MapGet("/variants/identifiers/{alias}", (string alias) => Json(store.Variants.Values.Where(v => v.Values.ContainsKey(alias)).ToDictionary(v => v.Values[alias].ToString(), v => v.Model.Id)));
+            app.MapGet("/variants/identifiers/{alias}", (string alias) => Json(store.Variants.Values.Where(v => v.Values.ContainsKey(alias)).GroupBy(v => v.Values[alias].ToString()).ToDictionary(g => g.Key, g => g.First().Model.Id)));
             app.MapGet("/variants/identifiers/{alias}/{identifier}", (string alias, string identifier) => Json(Identify(store, alias, identifier)));
             app.MapPost("/variants/batch/identifiers", async (HttpRequest request) =>
             {
