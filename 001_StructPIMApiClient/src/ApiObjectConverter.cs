@@ -158,11 +158,11 @@ namespace Struct.PIM.Api.Client
                         foreach (var item in enumerable)
                         {
                             object value = item;
-                            // Only the first element decides whether every element of the
+                            // Only the first non-null element decides whether every element of the
                             // collection is expanded or passed through unchanged. The rest of the
-                            // collection is not rechecked, so a mixed collection follows the first
+                            // collection is not rechecked, so a mixed collection follows that
                             // element's kind.
-                            considerAsPrimitive = considerAsPrimitive ?? ConsiderAsPrimitive(item);
+                            considerAsPrimitive = considerAsPrimitive ?? (item == null ? (bool?)null : ConsiderAsPrimitive(item));
                             if (considerAsPrimitive == false)
                             {
                                 var subJson = ConvertObjectToApiWriteObjects(item);

@@ -947,14 +947,15 @@ namespace Struct.PIM.Api.Client
             else if (errorResponse.StatusCode == System.Net.HttpStatusCode.BadRequest)
             {
                 // A 400 body is expected to be JSON with a "Message" property. That text becomes
-                // the message of the thrown InvalidOperationException.
+                // the message of the thrown InvalidOperationException; an empty body gives the
+                // WebException's message.
                 using (var stream = ex.Response.GetResponseStream())
                 using (var sr = new StreamReader(stream))
                 {
                     // The body is parsed into a dynamic object so the Message member can be read
                     // without a fixed error type.
                     dynamic error = JsonConvert.DeserializeObject<object>(sr.ReadToEnd());
-                    throw new InvalidOperationException(error.Message.ToString());
+                    throw new InvalidOperationException(error?.Message?.ToString() ?? ex.Message);
                 }
             }
             else

@@ -524,9 +524,10 @@ namespace Struct.PIM.Api.Client {
                 using ( var stream = ex.Response.GetResponseStream() ) {
                     using ( var textReader = new StreamReader(stream) ) {
                         // 400 and 500 bodies are expected to be ErrorResponse JSON; its
-                        // ExceptionMessage becomes the InvalidOperationException message.
+                        // ExceptionMessage becomes the InvalidOperationException message, or the
+                        // WebException's message when the body is empty.
                         var errorResponse = JsonConvert.DeserializeObject<ErrorResponse>(textReader.ReadToEnd());
-                        throw new InvalidOperationException(errorResponse.ExceptionMessage);
+                        throw new InvalidOperationException(errorResponse?.ExceptionMessage ?? ex.Message);
                     }
                 }
             }

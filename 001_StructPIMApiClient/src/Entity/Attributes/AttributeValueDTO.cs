@@ -193,7 +193,8 @@ namespace Struct.PIM.Api.Client.Entity.Attributes
             }
 
             // A type mismatch throws, unless either the stored type or T is decimal or decimal?.
-            if (value != null && value.GetType() != typeof(T) && value.GetType() != typeof(decimal?) && typeof(T) != typeof(decimal?) && value.GetType() != typeof(decimal) && typeof(T) != typeof(decimal))
+            // A nullable T such as bool? matches its underlying type, which is what a boxed value reports.
+            if (value != null && value.GetType() != (Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T)) && value.GetType() != typeof(decimal?) && typeof(T) != typeof(decimal?) && value.GetType() != typeof(decimal) && typeof(T) != typeof(decimal))
             {
                 throw new InvalidOperationException("The type of the attribute value is not the same as specified in your request to get the attribute value. Correct type is: " + value.GetType());
             }
